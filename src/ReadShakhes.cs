@@ -395,7 +395,7 @@ namespace ReadShakhes
 
                     // The last path segment, the file name without its extension, becomes the
                     // symbol field of every record.
-                    tempMCL = txtFile.Text.Substring(0, txtFile.Text.Length - 4).Split('\\');
+                    tempMCL = txtFile.Text.Substring(0, txtFile.Text.Length - 4).Split('\\', '/');
                     string firstLine = TempBuffer2.ReadLine();
 
                     // The loop stops once no following record exists. The last temporary record is
