@@ -27,7 +27,9 @@ namespace ReadShakhes.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "Shakhes.htm"), "<html><table>\n"
+            string page = Path.Combine(dir, "Shakhes.htm");
+            string records = Path.Combine(dir, "Shakhes.txt");
+            File.WriteAllText(page, "<html><table>\n"
                 + Row("۱۳۹۲/۰۱/۰۵", "۴۵,۶۷۸") + Row("۱۳۹۲/۰۱/۰۶", "۴۵,۹۰۰") + Row("۱۳۹۲/۰۱/۰۷", "۴۵,۵۰۰")
                 + "</table></html>\n");
             string[] expected =
@@ -36,15 +38,15 @@ namespace ReadShakhes.Tests
                 "Shakhes,D,20130326,000000,45500,45900,45500,45900,0,0",
             };
 
-            using (ReadShakhes form = ShowForm(Path.Combine(dir, "Shakhes.htm")))
+            using (ReadShakhes form = ShowForm(page))
             {
                 Button run = (Button)form.Controls["btnRun"];
                 run.PerformClick();
-                Assert.Equal(expected, File.ReadAllLines(Path.Combine(dir, "Shakhes.txt")));
+                Assert.Equal(expected, File.ReadAllLines(records));
                 Assert.False(File.Exists(Path.GetTempPath() + "Temp.txt"));
 
                 run.PerformClick();
-                Assert.Equal(new[] { expected[0], expected[1], expected[0], expected[1] }, File.ReadAllLines(Path.Combine(dir, "Shakhes.txt")));
+                Assert.Equal(new[] { expected[0], expected[1], expected[0], expected[1] }, File.ReadAllLines(records));
                 Assert.True(run.Enabled);
             }
             Directory.Delete(dir, true);
