@@ -321,6 +321,8 @@ namespace ReadShakhes
         /// </summary>
         private void btnRun_Click(object sender, EventArgs e)
         {
+            StreamReader MainBuffer = null, TempBuffer2 = null;
+            StreamWriter TempBuffer = null, FinalBuffer = null;
             try
             {
                 // Disabling the button prevents a second run while the files are open. The finally
@@ -330,8 +332,8 @@ namespace ReadShakhes
                 {
                     string date;
 
-                    StreamReader MainBuffer = new StreamReader(txtFile.Text);
-                    StreamWriter TempBuffer = new StreamWriter(Path.GetTempPath() + "Temp.txt", false, UTF8Encoding.Default);
+                    MainBuffer = new StreamReader(txtFile.Text);
+                    TempBuffer = new StreamWriter(Path.GetTempPath() + "Temp.txt", false, UTF8Encoding.Default);
 
                     string[] mainLine = new string[10];
                     string line;
@@ -385,11 +387,11 @@ namespace ReadShakhes
                     MainBuffer.Close();
                     TempBuffer.Close();
 
-                    StreamReader TempBuffer2 = new StreamReader(Path.GetTempPath() + "Temp.txt");
+                    TempBuffer2 = new StreamReader(Path.GetTempPath() + "Temp.txt");
                     // The output keeps the input path with its last four characters, such as
                     // ".htm", replaced by ".txt". Opening with true appends, so repeated runs add
                     // duplicate lines.
-                    StreamWriter FinalBuffer = new StreamWriter(txtFile.Text.Substring(0, txtFile.Text.Length - 4) + ".txt", true, UTF8Encoding.Default);
+                    FinalBuffer = new StreamWriter(txtFile.Text.Substring(0, txtFile.Text.Length - 4) + ".txt", true, UTF8Encoding.Default);
 
                     string[] tempMCL;
 
@@ -444,6 +446,11 @@ namespace ReadShakhes
             }
             finally
             {
+                // Closes whatever an error left open, so files are released and written out.
+                if (MainBuffer != null) MainBuffer.Close();
+                if (TempBuffer != null) TempBuffer.Close();
+                if (TempBuffer2 != null) TempBuffer2.Close();
+                if (FinalBuffer != null) FinalBuffer.Close();
                 btnRun.Enabled = true;
             }
         }
