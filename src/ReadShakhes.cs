@@ -340,7 +340,7 @@ namespace ReadShakhes
                     int year = 0;
                     int month = 0;
                     int day = 0;
-                    int odom = 0;
+                    int indexValue = 0;
 
                     while (!MainBuffer.EndOfStream)
                     {
@@ -379,9 +379,9 @@ namespace ReadShakhes
                             date = year.ToString() + "/" + month + "/" + day;
                             date = convertDates(date);
                             // Field 4 holds the index value, in Persian digits.
-                            odom = Convert_Str2Int(mainLine[4]);
+                            indexValue = Convert_Str2Int(mainLine[4]);
 
-                            TempBuffer.WriteLine(date + "\t" + odom);
+                            TempBuffer.WriteLine(date + "\t" + indexValue);
                         }
                     }
                     MainBuffer.Close();
@@ -393,11 +393,11 @@ namespace ReadShakhes
                     // duplicate lines.
                     FinalBuffer = new StreamWriter(txtFile.Text.Substring(0, txtFile.Text.Length - 4) + ".txt", true, UTF8Encoding.Default);
 
-                    string[] tempMCL;
+                    string[] pathParts;
 
                     // The last path segment, the file name without its extension, becomes the
                     // symbol field of every record.
-                    tempMCL = txtFile.Text.Substring(0, txtFile.Text.Length - 4).Split('\\', '/');
+                    pathParts = txtFile.Text.Substring(0, txtFile.Text.Length - 4).Split('\\', '/');
                     string firstLine = TempBuffer2.ReadLine();
 
                     // The loop stops once no following record exists. The last temporary record is
@@ -409,26 +409,26 @@ namespace ReadShakhes
                             secondLine = TempBuffer2.ReadLine();
                         else
                             secondLine = firstLine;
-                        string odom2 = secondLine.Split('\t')[1];
-                        string odom1 = firstLine.Split('\t')[1];
-                        string firstOdom;
-                        string secondOdom;
+                        string nextValue = secondLine.Split('\t')[1];
+                        string currentValue = firstLine.Split('\t')[1];
+                        string high;
+                        string low;
                         // The larger of the two values is the daily high and the smaller is the
                         // daily low.
-                        if (int.Parse(odom2) > int.Parse(odom1))
+                        if (int.Parse(nextValue) > int.Parse(currentValue))
                         {
-                            firstOdom = odom2;
-                            secondOdom = odom1;
+                            high = nextValue;
+                            low = currentValue;
                         }
                         else
                         {
-                            firstOdom = odom1;
-                            secondOdom = odom2;
+                            high = currentValue;
+                            low = nextValue;
                         }
 
                         // Record layout: name, D, date, 000000, next value, high, low, current
                         // value, 0, 0. The date is the current record's.
-                        FinalBuffer.WriteLine(tempMCL[tempMCL.Length - 1].ToString() + ",D," + firstLine.Split('\t')[0] + ",000000," + odom2 + "," + firstOdom + "," + secondOdom + "," + odom1 + ",0,0");
+                        FinalBuffer.WriteLine(pathParts[pathParts.Length - 1].ToString() + ",D," + firstLine.Split('\t')[0] + ",000000," + nextValue + "," + high + "," + low + "," + currentValue + ",0,0");
                         firstLine = secondLine;
                     }
 
