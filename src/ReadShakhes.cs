@@ -16,8 +16,7 @@ namespace ReadShakhes
         public string convertDates(string date)
         {
             #region
-            string tempDate = date;
-            string[] arr = tempDate.Split('/');
+            string[] arr = date.Split('/');
 
             int year = int.Parse(arr[0]);
             int tempMonth = int.Parse(arr[1]);
@@ -335,7 +334,7 @@ namespace ReadShakhes
                     MainBuffer = new StreamReader(txtFile.Text);
                     TempBuffer = new StreamWriter(Path.GetTempPath() + "Temp.txt", false, UTF8Encoding.Default);
 
-                    string[] mainLine = new string[10];
+                    string[] mainLine;
                     string line;
                     int year = 0;
                     int month = 0;
@@ -428,7 +427,7 @@ namespace ReadShakhes
 
                         // Record layout: name, D, date, 000000, next value, high, low, current
                         // value, 0, 0. The date is the current record's.
-                        FinalBuffer.WriteLine(pathParts[pathParts.Length - 1].ToString() + ",D," + firstLine.Split('\t')[0] + ",000000," + nextValue + "," + high + "," + low + "," + currentValue + ",0,0");
+                        FinalBuffer.WriteLine(pathParts[pathParts.Length - 1] + ",D," + firstLine.Split('\t')[0] + ",000000," + nextValue + "," + high + "," + low + "," + currentValue + ",0,0");
                         firstLine = secondLine;
                     }
 
